@@ -27,7 +27,7 @@ namespace TordeRel.Example
                 Time.realtimeSinceStartup = frame * 0.25f;
                 Input.anyKey = frame == 6;
 
-                if (frame == 6)
+                if (Input.anyKey)
                 {
                     Console.WriteLine("(key pressed)");
                 }

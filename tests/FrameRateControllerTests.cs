@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +24,9 @@ namespace TordeRel.Tests
                 _controller.highFPSSecondsAtStart = 1f;
                 _controller.keepHighFPSForSeconds = 1f;
             }
+
+            _controller.vsyncMode = FrameRateController.VSyncMode.UseSecondBlankForLowFPS;
+            _controller.mouseMoveRequestsHighFPS = false;
         }
 
         static void Start(int vSyncCount)
@@ -75,20 +76,9 @@ namespace TordeRel.Tests
         public void RequestsHoldHighUntilEndedAndAnUnmatchedEndCountsNothing()
         {
             Start(0);
-            var console = Console.Out;
-            var log = new StringWriter();
-            Console.SetOut(log);
+            var log = ConsoleLog.Of(FrameRateController.EndRequestHighFPS);
 
-            try
-            {
-                FrameRateController.EndRequestHighFPS();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-
-            Assert.Contains("EndRequestHighFPS() without prior BeginRequestHighFPS()", log.ToString());
+            Assert.Contains("EndRequestHighFPS() without prior BeginRequestHighFPS()", log);
 
             FrameRateController.BeginRequestHighFPS();
             FrameRateController.BeginRequestHighFPS();
@@ -144,7 +134,6 @@ namespace TordeRel.Tests
             _controller.mouseMoveRequestsHighFPS = true;
             Input.mousePosition = new Vector3 { x = Input.mousePosition.x + 1f };
             Frame(0.1f, 0.1f);
-            _controller.mouseMoveRequestsHighFPS = false;
             Assert.True(FrameRateController.isHighFPS);
         }
 
@@ -168,7 +157,6 @@ namespace TordeRel.Tests
             Assert.Equal(30, Application.targetFrameRate);
             Input.anyKey = true;
             Frame(0.1f, 0.1f);
-            _controller.vsyncMode = FrameRateController.VSyncMode.UseSecondBlankForLowFPS;
             Assert.Equal(1, QualitySettings.vSyncCount);
             Assert.Equal(60, Application.targetFrameRate);
         }
@@ -176,8 +164,6 @@ namespace TordeRel.Tests
         [Fact]
         public void DisabledOnWebGLChangesNothing()
         {
-            Start(0);
-            Frame();
             Application.platform = RuntimePlatform.WebGLPlayer;
             var webGL = new GameObject("WebGL").AddComponent<FrameRateController>();
             webGL.disableOnWebGL = true;

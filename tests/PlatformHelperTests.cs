@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -28,20 +27,9 @@ namespace TordeRel.Tests
         [Fact]
         public void GetPlatformOfAnUnmappedOneLogsAndThrows()
         {
-            var console = Console.Out;
-            var log = new StringWriter();
-            Console.SetOut(log);
+            var log = ConsoleLog.Of(() => Assert.Throws<NotImplementedException>(() => PlatformHelper.GetPlatform(RuntimePlatform.LinuxEditor)));
 
-            try
-            {
-                Assert.Throws<NotImplementedException>(() => PlatformHelper.GetPlatform(RuntimePlatform.LinuxEditor));
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-
-            Assert.Contains("LinuxEditor is not mapped", log.ToString());
+            Assert.Contains("LinuxEditor is not mapped", log);
         }
 
         [Fact]
