@@ -93,6 +93,7 @@ namespace TordeRel
 	        {
 		        case RuntimePlatform.WindowsEditor:
                 case RuntimePlatform.OSXEditor:
+                case RuntimePlatform.LinuxEditor:
                 {
 			        return Platform.Editor;
 		        }
@@ -129,6 +130,10 @@ namespace TordeRel
                 case RuntimePlatform.XboxOne:
                 {
                     return Platform.XBoxOne;
+                }
+                case RuntimePlatform.PS4:
+                {
+                    return Platform.PS4;
                 }
                 case RuntimePlatform.Switch:
                 {

@@ -15,6 +15,8 @@ namespace TordeRel.Tests
         public void GetPlatformMapsRuntimePlatforms()
         {
             Assert.Equal(PlatformHelper.Platform.Editor, PlatformHelper.GetPlatform(RuntimePlatform.OSXEditor));
+            Assert.Equal(PlatformHelper.Platform.Editor, PlatformHelper.GetPlatform(RuntimePlatform.LinuxEditor));
+            Assert.Equal(PlatformHelper.Platform.PS4, PlatformHelper.GetPlatform(RuntimePlatform.PS4));
             Assert.Equal(PlatformHelper.Platform.Ios, PlatformHelper.GetPlatform(RuntimePlatform.IPhonePlayer));
             Assert.Equal(PlatformHelper.Platform.WSA, PlatformHelper.GetPlatform(RuntimePlatform.WSAPlayerARM));
             Assert.Equal(PlatformHelper.Platform.XBoxOne, PlatformHelper.GetPlatform(RuntimePlatform.XboxOne));
@@ -27,9 +29,9 @@ namespace TordeRel.Tests
         [Fact]
         public void GetPlatformOfAnUnmappedOneLogsAndThrows()
         {
-            var log = ConsoleLog.Of(() => Assert.Throws<NotImplementedException>(() => PlatformHelper.GetPlatform(RuntimePlatform.LinuxEditor)));
+            var log = ConsoleLog.Of(() => Assert.Throws<NotImplementedException>(() => PlatformHelper.GetPlatform((RuntimePlatform)(-1))));
 
-            Assert.Contains("LinuxEditor is not mapped", log);
+            Assert.Contains("-1 is not mapped", log);
         }
 
         [Fact]

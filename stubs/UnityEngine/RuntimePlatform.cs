@@ -16,6 +16,7 @@ namespace UnityEngine
         WSAPlayerX64,
         WSAPlayerARM,
         XboxOne,
+        PS4,
         Switch
     }
 }
