@@ -21,7 +21,7 @@ namespace TordeRel
             var type = typeof(T);
 
             if (!WinRTHelper.IsValueType(type))
-                return object.Equals((object)a, (object)b);
+                return object.Equals(a, b);
 
             Delegate deleg;
 
