@@ -179,12 +179,12 @@ namespace TordeRel
                 // check if available
                 if (escapeStartIndex + 1 < str.Length)
                 {
-                    char redStr;
+                    char unescaped;
 
-                    if (_escapeLookUp.TryGetValue(str[escapeStartIndex + 1], out redStr))
+                    if (_escapeLookUp.TryGetValue(str[escapeStartIndex + 1], out unescaped))
                     {
                         builder.Append(str, restOffset, escapeStartIndex - restOffset);
-                        builder.Append(redStr);
+                        builder.Append(unescaped);
 
                         findIndex = escapeStartIndex + 2;
 
